@@ -37,6 +37,6 @@ namespace Assets.Code.Configuration {
     /// <summary>
     /// Always None for this configuration type.
     /// </summary>
-    public Option<Assets.Code.MiniGames.MiniGamesCfg> miniGames => Option<Assets.Code.MiniGames.MiniGamesCfg>.None;
+    public Option<MiniGamesCfg> miniGames => Option<MiniGamesCfg>.None;
   }
 }

@@ -101,7 +101,7 @@ namespace Assets.Code.Configuration {
         lottery: new CoinsSettings.Lottery(lotteryPrice: 500, lotteryAdditionalCarPrice: 1_000),
         unlockWorldCoinPrice: 5_000,
         coinsToGiveForWatchedRewardedAd: 100,
-        screensToShowBuyLotteryBoxButton: new Assets.Code.Screens.enums.ScreensEnum[] {
+        screensToShowBuyLotteryBoxButton: new ScreensEnum[] {
           ScreensEnum.CarSelect,
         }
       ),
