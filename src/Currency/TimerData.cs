@@ -11,7 +11,7 @@ namespace Assets.Code.Currency {
     public event Action ping;
     public event Action done;
     private readonly int target;
-    private readonly float rate;
+    private readonly float stepDuration;
     private readonly Ref<int> currentValue;
 
     private float delta;
@@ -21,7 +21,7 @@ namespace Assets.Code.Currency {
       this.target = target;
       delta = 0f;
       // Seconds per step: moving from 10 to 0 over the default 2 seconds gives 0.2.
-      rate = timerDuration / Mathf.Abs(currentValue.value - target);
+      stepDuration = timerDuration / Mathf.Abs(currentValue.value - target);
     }
 
     public bool update() {
@@ -34,10 +34,10 @@ namespace Assets.Code.Currency {
       
       // After a long frame several steps can run in one call, each raising ping before the value
       // changes.
-      while (delta > rate && currentValue.value != target) {
+      while (delta > stepDuration && currentValue.value != target) {
         ping?.Invoke();
         currentValue.value += Math.Sign(target - currentValue.value);
-        delta -= rate;
+        delta -= stepDuration;
       }
       return false;
     }
